@@ -394,7 +394,7 @@ public class graveMode : Mode
                     {
                         // Each cop step changes the distance, and the distance changes the next
                         // dig's value, so the shown value is refreshed here.
-                        game.display.update_chunky_text("graveSelectB", "NEXT DIG: " + game.convertScore(getDigValue(digProgress + 1)));
+                        game.display.update_chunky_text("graveSelectB2", "NEXT DIG: " + game.convertScore(getDigValue(digProgress + 1)));
                         audioHelper.playSFX("cop_move");
                     }
                 }
@@ -438,6 +438,7 @@ public class graveMode : Mode
         secondsCounter = game.calculateSeconds(45, game.logicMode.graveWins, 3, 15);
         secondsTick = (-50);
         timerActive = true;
+        updateGraveInfoPhase1();
     }
 
     public void shotLogicCheck(int whichGraveShot)
@@ -1173,12 +1174,12 @@ public class graveMode : Mode
 
 
                 game.display.baseTextChunky("graveSelectA2", game.TCMyellow, game.TCMred, -10, 0f, 9, "YELLOW SHOT DIGS", 640, 210, 4, "TCM_1", "center");
-                game.display.addAnimatedText(new textAnimate(game, "graveSelectA", "chunky", 640, 214, 205, 215, "vert", "single"), "base");
+                game.display.addAnimatedText(new textAnimate(game, "graveSelectA2", "chunky", 640, 214, 205, 215, "vert", "single"), "base");
 
                 game.display.baseTextChunky("graveSelectB2", game.TCMoffwhite, game.TCMred, -10, 0f, 9, "NEXT DIG: " + game.convertScore(getDigValue(digProgress + 1)), 640, 306, 0, "TCM_1", "center");
 
                 game.display.baseTextChunky("graveSelectZ2", game.TCMyellow, game.TCMred, -10, 0f, 9, getProgressText(), 640, 482, 0, "TCM_1", "center");
-                game.display.addAnimatedText(new textAnimate(game, "graveSelectZ", "chunky", 640, 482, 3, 3, "shake", "single"), "base");
+                game.display.addAnimatedText(new textAnimate(game, "graveSelectZ2", "chunky", 640, 482, 3, 3, "shake", "single"), "base");
 
                 break;
         }

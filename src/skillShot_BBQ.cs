@@ -711,7 +711,6 @@ public class skillShot_BBQ : Mode
 				BBQorderCounter++;
 				BBQ[0] = 2;
 				game.arrows[6].bbqOn();
-				game.callEvent("BBQ_B1_hit");
 
 				BBQorder[0] = BBQorderCounter;
 				checkBBQ(0);
@@ -720,7 +719,6 @@ public class skillShot_BBQ : Mode
 
 		game.logicMode.standardShotCheck(6);
 
-		// This event fires on every hit, so a newly lit letter raises BBQ_B1_hit twice.
 		game.callEvent("BBQ_B1_hit");
 
 		return true;
@@ -746,7 +744,6 @@ public class skillShot_BBQ : Mode
 				BBQorderCounter++;
 				BBQ[1] = 2;
 				game.arrows[5].bbqOn();
-				game.callEvent("BBQ_B2_hit");
 
 				BBQorder[1] = BBQorderCounter;
 				checkBBQ(1);
@@ -773,7 +770,6 @@ public class skillShot_BBQ : Mode
 				BBQorderCounter++;
 				BBQ[2] = 2;
 				game.arrows[4].bbqOn();
-				game.callEvent("BBQ_Q_hit");
 
 				BBQorder[2] = BBQorderCounter;
 				checkBBQ(2);
