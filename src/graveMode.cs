@@ -973,7 +973,7 @@ public class graveMode : Mode
     public void sendModeTotals(string modeStatus = "MODE COMPLETE")
     {
         // Leftover seconds pay 5,000 each. Example: 12 seconds left gives 60,000.
-        var ratBonus = (secondsCounter * 5000);
+        var ratBonus = (System.Math.Max(secondsCounter, 0) * 5000);
         addModeScore(ratBonus, 0, true);
 
         int theDigsC = digsCompletedCount * 100000;

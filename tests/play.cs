@@ -34,7 +34,7 @@ static class play
 	/// <summary>A game whose first skill shot was launched and missed: the BBQ letters are lit and the target up.</summary>
 	public static pinballController afterSkillShot(params string[] lines)
 	{
-		return start(launch.Concat(new[] { "tick 200" }).Concat(lines).ToArray());
+		return start(launch.Concat(new[] { "tick 250" }).Concat(lines).ToArray());
 	}
 
 	/// <summary>Grave robbing started from the door scoop, in its selection phase, the ball still held.</summary>
