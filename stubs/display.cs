@@ -46,9 +46,12 @@ public class display
 
 	void setText(Dictionary<string, string> layer, string name, Color32 color, string text)
 	{
-		layer[name] = text;
 		textColors[name] = color;
-		show(name + " \"" + text + "\"");
+		if (!layer.TryGetValue(name, out string old) || old != text)
+		{
+			layer[name] = text;
+			show(name + " \"" + text + "\"");
+		}
 	}
 
 	public void splashTextChunky(string name, Color32 color, Color32 shadowColor, float shadowOffset, int size, string text, int x, int y,
