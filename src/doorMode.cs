@@ -37,18 +37,16 @@ public class doorMode
 		}
 	}
 
-	/// <summary>Holds the ball for the given seconds, and stops mode countdowns while it does.</summary>
+	/// <summary>Holds the ball for the given seconds; mode countdowns stop while it does.</summary>
 	public void rearScoopTimer(double seconds, params bool[] options)
 	{
 		holding = true;
-		game.countSeconds = false;
 		delaySystem.delay("rearScoop", "doorMode", seconds, eject);
 	}
 
 	void eject()
 	{
 		holding = false;
-		game.countSeconds = true;
 		coilControl.coils["door_scoop"].pulse(-1);
 	}
 }

@@ -37,11 +37,16 @@ public class pinballController
 	public int modesStartedThisGame;
 	public int bonusMultiplier = 100;
 	public int playfieldMultiplierTimerStart = 30;
-	public bool countSeconds = true;
 	public bool flipperAllowCounter;
 	public double lastDisplayUpdate;
 	public List<string> errors = new List<string>();
 	int scoreDelays;
+
+	/// <summary>Mode countdowns run except while the door scoop holds the ball.</summary>
+	public bool countSeconds
+	{
+		get { return !doorMode.holding; }
+	}
 
 	// Settings. ballLaunchTimeoutSeconds 0 leaves a ball in the shooter lane until it is launched.
 	public int ballLaunchTimeoutSeconds = 0;
