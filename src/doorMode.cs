@@ -24,10 +24,10 @@ public class doorMode
 		modeStarts.Remove(name);
 	}
 
-	/// <summary>A ball entered the scoop: a waiting mode starts when none is running, then the ball is ejected.</summary>
+	/// <summary>A ball entered the scoop: a waiting mode starts when modes progress and none is running, then the ball is ejected.</summary>
 	public void scoopEntered()
 	{
-		if (game.modes.All(m => m == game.bbqMode) && modeStarts.Contains("subA_grave"))
+		if (game.logicMode.modeProgress && game.modes.All(m => m == game.bbqMode) && modeStarts.Contains("subA_grave"))
 		{
 			game.modes.Add(new graveMode(game));
 		}

@@ -221,6 +221,7 @@ public class pinballController
 		tiltmode.tilted = false;
 		flipperAllowCounter = false;
 		trough.firstlaunch = true;
+		logicMode.progressDisable();
 		bbqMode.startSkillShot();
 		bbqMode.update_display();
 	}
@@ -232,6 +233,10 @@ public class pinballController
 			return;
 		}
 		callEvent("ball_ending");
+		if (showTotalsMode.modeTotals.Count > 0)
+		{
+			showTotalsMode.runModeTotals(true);
+		}
 
 		if (currentPlayer < players.Count)
 		{

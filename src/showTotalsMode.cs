@@ -20,7 +20,7 @@ public class showTotalsMode
 		modeStatus = mode + " " + status;
 	}
 
-	/// <summary>Shows the collected totals, clears them, and goes back to the standard screen.</summary>
+	/// <summary>Shows the collected totals and clears them; unless quick (a ball's end), goes back to the standard screen.</summary>
 	public void runModeTotals(bool quick)
 	{
 		game.display.videoSplash("mode_totals", 100);
@@ -30,6 +30,10 @@ public class showTotalsMode
 			game.display.splashTextChunky("totals_" + i, game.TCMoffwhite, game.TCMblack, 0, 6, modeTotals[i], 640, 200 + 110 * i);
 		}
 		modeTotals.Clear();
+		if (quick)
+		{
+			return;
+		}
 
 		delaySystem.delay("totalsDone", "showTotalsMode", 3, () =>
 		{

@@ -31,6 +31,19 @@ public class graveTests
 	}
 
 	[Fact]
+	public void DoorScoopWaitsForTheSkillShotToEnd()
+	{
+		int ejects = coilControl.coils["door_scoop"].pulses;
+		pinballController game = play.start(play.launch.Concat(new[] { "switch door_scoop 1" }).ToArray());
+		Assert.Null(play.graveOf(game));
+		Assert.Equal(ejects + 1, coilControl.coils["door_scoop"].pulses);
+
+		play.run(game, "switch door_scoop 0", "tick 250", "switch door_scoop 1", "tick 300");
+		Assert.NotNull(play.graveOf(game));
+		Assert.Equal("grave_select", game.display.baseVideo);
+	}
+
+	[Fact]
 	public void ShotsSelectDigAndStunTheCop()
 	{
 		pinballController game = play.grave("tick 100");
@@ -174,6 +187,14 @@ public class graveTests
 		play.run(game, "switch drain 1", "tick 1");
 		Assert.Null(play.graveOf(game));
 		Assert.Equal(99, game.logicMode.graveProgress);
+		Assert.Equal("mode_totals", game.display.splashVideo);
+		Assert.StartsWith("MODE TOTAL", game.display.splashTexts["totals_3"]);
+		play.run(game, "tick 200");
+		Assert.Equal("red_map_BG", game.display.baseVideo);
+		play.run(game, new[] { "switch shooter 1" }.Concat(play.launch).Concat(new[] { "tick 250", "switch leftFlipper 1", "switch door_scoop 0", "switch door_scoop 1", "tick 2600" }).ToArray());
+		Assert.Null(play.graveOf(game));
+		Assert.StartsWith("MODE TOTAL", game.display.splashTexts["totals_3"]);
+		Assert.False(game.display.splashTexts.ContainsKey("totals_4"));
 
 		game = play.grave("tick 100", "switch left_ramp_1 1", "switch tilt 1", "tick 1");
 		Assert.Null(play.graveOf(game));
