@@ -497,9 +497,9 @@ public class graveMode : Mode
 
     public void graveSelected(int whichGraveShot)
     {
-        // The cop speeds up with each earlier win, down to a floor of 100 ticks. Example:
-        // graveWins 2 gives 250 ticks, about 5 s at 50 ticks per second.
-        copTimerMax = 300 - (game.logicMode.graveWins * 25);
+        // The cop speeds up with each earlier win and each grave dug in this mode, down to a floor
+        // of 100 ticks. Example: graveWins 2 gives 250 ticks, about 5 s at 50 ticks per second.
+        copTimerMax = 300 - (game.logicMode.graveWins * 25) - (digsCompletedCount * 15);
         if (copTimerMax < 100)
         {
             copTimerMax = 100;
@@ -704,7 +704,7 @@ public class graveMode : Mode
     {
         // Value = dangerPlier * (graveWins + 1) + 275,000 - 25,000 * distance between cop and
         // grave. Example: grave 6, graveWins 0, cop at 11: 300,000 + 275,000 - 125,000 = 450,000.
-        // The closer the cop, the lower the value.
+        // The closer the cop, the lower the value. A hitchhiker's bonus (hitchMux) scales the sum.
         int theMulti = (dangerPlier[currentGrave] * (game.logicMode.graveWins + 1));
         int theVal = 275000;
 
@@ -721,13 +721,16 @@ public class graveMode : Mode
 
         theVal -= temp * 25000;
 
-        return theMulti + theVal;
+        return Mathf.RoundToInt((theMulti + theVal) * hitchMux);
 
 
     }
 
     public void digComplete(int whichGraveShot)
     {
+        // Leaving phase 2 keeps the cop from busting a finished grave, and further shots from
+        // digging it, until startPickAGrave begins the next selection.
+        graveModePhase = 0;
         gravesCompleted++;
 
         // The last grave goes to superWinGrave, which returns before digsCompletedCount is
@@ -1196,7 +1199,6 @@ public class graveMode : Mode
         // against the new value. The flag makes the record announcement happen only once.
         if (modeTotalScore > modeTopScore)
         {
-            modeTopScore = modeTotalScore;
             if (!modeScoreBeatFlag)
             {
                 if (canShowRecord)
@@ -1206,6 +1208,7 @@ public class graveMode : Mode
                 modeScoreBeatFlag = true;
                 modeTopName = "YOU";
             }
+            modeTopScore = modeTotalScore;
         }
 
         game.addScore(points, theDelay, false);

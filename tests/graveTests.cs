@@ -65,6 +65,12 @@ public class graveTests
 		Assert.Equal(1, grave.digsCompletedCount);
 		Assert.Equal("DIG COMPLETE", game.display.splashTexts["theValueA"]);
 		Assert.Equal(1250000, play.score(game));
+
+		// The cop stepping onto the finished grave busts no one; selection starts again.
+		(grave.copLocation, grave.copMoveTimer) = (5, 1);
+		play.run(game, "tick 130");
+		Assert.Equal((1, 6), (grave.graveModePhase, grave.copLocation));
+		Assert.False(game.display.splashTexts.ContainsKey("theProgressBusted"));
 	}
 
 	[Fact]
@@ -206,5 +212,7 @@ public class graveTests
 		play.run(game, "switch door_scoop 1");
 		Assert.Equal("CHARACTER BONUS: +30%", game.display.splashTexts["graveBonusB"]);
 		Assert.Equal("HITCHHIKER BONUS 30%", game.basegamemode.scoreModifier);
+		play.run(game, new[] { "tick 250" }.Concat(play.hit("left_ramp_1")).Concat(play.hit("left_ramp_1")).ToArray());
+		Assert.Equal("585,000", game.display.splashTexts["theValue"]);
 	}
 }
