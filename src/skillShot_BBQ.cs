@@ -18,7 +18,7 @@ public class skillShot_BBQ : Mode
 
 	bool timerActive;
 	int secondsRollover;
-	int secondsTick2;
+	int launchedTicks;
 
 	public string dropTargetState;
 	int dropTries;
@@ -230,7 +230,7 @@ public class skillShot_BBQ : Mode
 					// superSkillShotTimerTicks is the setting in seconds times 50, so ticks seem
 					// to run at 50 per second. The normal shot times out after 100 ticks, about 2
 					// seconds after launch.
-					if (++secondsTick2 > superSkillShotTimerTicks)
+					if (++launchedTicks > superSkillShotTimerTicks)
 					{
 						skillShotState = 99;
 						endSkillShot(false);
@@ -238,7 +238,7 @@ public class skillShot_BBQ : Mode
 				}
 				else
 				{
-					if (++secondsTick2 > 100)
+					if (++launchedTicks > 100)
 					{
 						skillShotState = 99;
 						endSkillShot(false);
@@ -372,7 +372,7 @@ public class skillShot_BBQ : Mode
 		audioHelper.fadeSFXChannelTo(8, 0, 0.5f);
 
 		maddenKick = false;
-		secondsTick2 = 0;
+		launchedTicks = 0;
 		skillShotLaunched = true;
 	}
 
@@ -408,7 +408,7 @@ public class skillShot_BBQ : Mode
 		audioHelper.fadeSFXChannelTo(8, 0, 0.5f);
 
 		maddenKick = false;
-		secondsTick2 = 0;
+		launchedTicks = 0;
 		skillShotLaunched = true;
 	}
 
@@ -868,18 +868,18 @@ public class skillShot_BBQ : Mode
 
 						// Palette 4 highlights the letter just hit, and the others draw with
 						// palette 0.
-						int gigo = 0;
+						int letterPalette = 0;
 						if (which == i)
 						{
-							gigo = 4;
+							letterPalette = 4;
 						}
 						if (i == 2)
 						{
-							game.display.splashImage("BBQ_Q", splashLetterPos[i, 0], splashLetterPos[i, 1], -5, palNumber:gigo);
+							game.display.splashImage("BBQ_Q", splashLetterPos[i, 0], splashLetterPos[i, 1], -5, palNumber:letterPalette);
 						}
 						else
 						{
-							game.display.splashImage("BBQ_B", splashLetterPos[i, 0], splashLetterPos[i, 1], -5, palNumber: gigo);
+							game.display.splashImage("BBQ_B", splashLetterPos[i, 0], splashLetterPos[i, 1], -5, palNumber: letterPalette);
 						}
 					}
 				}
@@ -950,8 +950,8 @@ public class skillShot_BBQ : Mode
 			else if (BBQinOrderCount < 3)
 			{
 				// For example, BBQinOrderCount 1 shows 2 MORE TO LITE.
-				int slider = 3 - BBQinOrderCount;
-				game.display.splashTextChunky("mod_prompt3", game.TCMoffwhite, game.TCMblack, 0, 7, slider + " MORE TO LITE", 862, 555);
+				int moreToLite = 3 - BBQinOrderCount;
+				game.display.splashTextChunky("mod_prompt3", game.TCMoffwhite, game.TCMblack, 0, 7, moreToLite + " MORE TO LITE", 862, 555);
 				game.display.splashTextChunky("mod_prompt4", game.TCMoffwhite, game.TCMblack, 0, 7, "PLAYFIELD MODIFIER", 862, 625);
 			}
 
