@@ -115,9 +115,6 @@ public class skillShot_BBQ : Mode
 	}
 	public override void mode_tick()
 	{
-		// Always true, so the comparison below only passes while changeDirection is true.
-		bool onTime = true;
-
 		if (!skillShotActive)
 		{
 			return;
@@ -178,21 +175,18 @@ public class skillShot_BBQ : Mode
 			{
 				if (changeDirection)
 				{
-					if (changeDirection == onTime)
+					arrowAlpha += changeSpeed;
+					if (arrowAlpha > 1)
 					{
-						arrowAlpha += changeSpeed;
-						if (arrowAlpha > 1)
-						{
-							arrowAlpha = 1;
-							changeDirection = false;
-						}
+						arrowAlpha = 1;
+						changeDirection = false;
+					}
 
-						skillShotCurrentValue += skillShotChangeBy;
+					skillShotCurrentValue += skillShotChangeBy;
 
-						if (skillShotCurrentValue > skillShotMaxValue)
-						{
-							skillShotCurrentValue = skillShotMaxValue;
-						}
+					if (skillShotCurrentValue > skillShotMaxValue)
+					{
+						skillShotCurrentValue = skillShotMaxValue;
 					}
 				}
 				else
@@ -219,8 +213,7 @@ public class skillShot_BBQ : Mode
 
 				game.display.setImageAlpha(skillShotArrow, arrowAlpha);
 				game.display.update_chunky_text("value_SS", game.convertScore(skillShotCurrentValue));
-				Color32 ssArrow = Color32.Lerp(game.arrowBlack, game.arrowColorSuper, arrowAlpha);
-				pinAPI.led_color(55, ssArrow);
+				pinAPI.led_color(55, Color32.Lerp(game.arrowBlack, game.arrowColorSuper, arrowAlpha));
 			}
 
 			if (skillShotLaunched)
@@ -325,9 +318,9 @@ public class skillShot_BBQ : Mode
 		// to the midpoint. Only 105 and up gives full power.
 		int launchMid = ((coilControl.launchHighest - coilControl.launchLowest) / 2) + coilControl.launchLowest;
 
-		if (game.bbqMode.needle < 105)
+		if (needle < 105)
 		{
-			launchCalc = ScaleFloatToRange(game.bbqMode.needle, 0f, 105f, coilControl.launchLowest, launchMid);
+			launchCalc = ScaleFloatToRange(needle, 0f, 105f, coilControl.launchLowest, launchMid);
 
 			game.display.Text("SS: Fake Scaled Launch Value: " + launchCalc);
 		}
@@ -378,7 +371,7 @@ public class skillShot_BBQ : Mode
 
 	public void skillShotLaunchOld(int powerOverride = 0)
 	{
-		int launchCalc = ScaleFloatToRange(game.bbqMode.needle, 0f, 115f, coilControl.launchLowest, coilControl.launchHighest);
+		int launchCalc = ScaleFloatToRange(needle, 0f, 115f, coilControl.launchLowest, coilControl.launchHighest);
 
 		// limit boundaries
 		if (launchCalc > coilControl.launchHighest)
@@ -425,9 +418,7 @@ public class skillShot_BBQ : Mode
 		float scaleFactor = (value - minInput) / (maxInput - minInput);
 
 		// Scale the value to the output range
-		int scaledValue = Mathf.RoundToInt(Mathf.Lerp(minOutput, maxOutput, scaleFactor));
-
-		return scaledValue;
+		return Mathf.RoundToInt(Mathf.Lerp(minOutput, maxOutput, scaleFactor));
 	}
 
 
@@ -831,7 +822,7 @@ public class skillShot_BBQ : Mode
 			for (int i = 4; i < 7; i++)
 			{
 				game.arrows[i].bbqOff();
-				game.arrows[i].modeTemp((byte)255, (byte)255, (byte)255, "blinking", (byte)1, 50);
+				game.arrows[i].modeTemp(255, 255, 255, "blinking", 1, 50);
 			}
 
 			// Relighting depends on relightBBQEnable. BBQ_paintover is raised either way.
