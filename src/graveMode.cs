@@ -74,7 +74,7 @@ public class graveMode : Mode
     string winStatusString;
 
     bool modeScoreBeatFlag;
-    System.Text.StringBuilder whatText = new System.Text.StringBuilder();
+    StringBuilder whatText = new StringBuilder();
 
     int secondsTick;
     int secondsStart;
@@ -136,17 +136,17 @@ public class graveMode : Mode
 
         if (game.logicMode.getCharacter() == "hitchhiker")
         {
-            // Example: with one earlier win, fl = 0.3 * 2 = 0.6, so hitchMux = 1.6 and the splash
-            // reads "+60%".
-            float fl = (0.3f * (game.logicMode.graveWins + 1));
-            hitchMux = 1f + fl;
-            int p = (int)(fl * 100f);
+            // Example: with one earlier win, hitchBonus = 0.3 * 2 = 0.6, so hitchMux = 1.6 and the
+            // splash reads "+60%".
+            float hitchBonus = (0.3f * (game.logicMode.graveWins + 1));
+            hitchMux = 1f + hitchBonus;
+            int bonusPercent = (int)(hitchBonus * 100f);
 
             game.display.splashTextChunky("graveBonusA", game.TCMyellow, game.TCMblack, 0f, 8, "HITCHHIKER", 640, 540, 0, 3, 1999);
-            StringBuilder whatText = new System.Text.StringBuilder(p.ToString());
-            whatText.Append("%");
-            game.display.splashTextChunky("graveBonusB", game.TCMyellow, game.TCMblack, 0f, 8, "CHARACTER BONUS: +" + whatText.ToString(), 640, 630, 4, 3, 1999);
-            game.basegamemode.changeScoreModifier("HITCHHIKER BONUS " + whatText.ToString());
+            StringBuilder percentText = new StringBuilder(bonusPercent.ToString());
+            percentText.Append("%");
+            game.display.splashTextChunky("graveBonusB", game.TCMyellow, game.TCMblack, 0f, 8, "CHARACTER BONUS: +" + percentText.ToString(), 640, 630, 4, 3, 1999);
+            game.basegamemode.changeScoreModifier("HITCHHIKER BONUS " + percentText.ToString());
         }
 
         // Grave selection starts 2.8 s in, after the start video has had time to play. firstTime =
@@ -492,7 +492,7 @@ public class graveMode : Mode
 
         // Stunning delays only the next cop step. Example: copTimerMax 300 gives 450 ticks; later
         // steps go back to copTimerMax.
-        copMoveTimer = (int)((float)copTimerMax * 1.5f);
+        copMoveTimer = (int)(copTimerMax * 1.5f);
     }
 
     public void graveSelected(int whichGraveShot)
@@ -613,11 +613,11 @@ public class graveMode : Mode
     public string getProgressText()
     {
 
-        int tot = digTarget - digProgress;
+        int shotsLeft = digTarget - digProgress;
 
-        StringBuilder dialogText = new System.Text.StringBuilder(tot.ToString());
+        StringBuilder dialogText = new StringBuilder(shotsLeft.ToString());
         dialogText.Append(" MORE SHOT");
-        if (tot > 1)
+        if (shotsLeft > 1)
         {
             dialogText.Append("S TO EXHUME");
         }
@@ -708,18 +708,18 @@ public class graveMode : Mode
         int theMulti = (dangerPlier[currentGrave] * (game.logicMode.graveWins + 1));
         int theVal = 275000;
 
-        int temp = 0;
+        int copDistance = 0;
 
         if (copLocation > currentGrave)
         {
-            temp = copLocation - currentGrave;
+            copDistance = copLocation - currentGrave;
         }
         else
         {
-            temp = currentGrave - copLocation;
+            copDistance = currentGrave - copLocation;
         }
 
-        theVal -= temp * 25000;
+        theVal -= copDistance * 25000;
 
         return Mathf.RoundToInt((theMulti + theVal) * hitchMux);
 
@@ -948,7 +948,7 @@ public class graveMode : Mode
 
     public void updateGraveProgress()
     {
-        StringBuilder dialogText = new System.Text.StringBuilder(digProgress.ToString());
+        StringBuilder dialogText = new StringBuilder(digProgress.ToString());
         dialogText.Append("/");
         dialogText.Append(digTarget.ToString());
         game.display.update_chunky_text("graveSelectC", dialogText.ToString());
@@ -976,18 +976,18 @@ public class graveMode : Mode
     public void sendModeTotals(string modeStatus = "MODE COMPLETE")
     {
         // Leftover seconds pay 5,000 each. Example: 12 seconds left gives 60,000.
-        var ratBonus = (System.Math.Max(secondsCounter, 0) * 5000);
-        addModeScore(ratBonus, 0, true);
+        var timeBonus = (System.Math.Max(secondsCounter, 0) * 5000);
+        addModeScore(timeBonus, 0, true);
 
-        int theDigsC = digsCompletedCount * 100000;
-        addModeScore(theDigsC, 0, true);
+        int exhumedBonus = digsCompletedCount * 100000;
+        addModeScore(exhumedBonus, 0, true);
 
-        var theDigs = (digsStarted * 25000);
-        addModeScore(theDigs, 0, true);
+        var digsStartedBonus = (digsStarted * 25000);
+        addModeScore(digsStartedBonus, 0, true);
 
-        game.showTotalsMode.addModeTotal("GRAVE ROBBING", "DIGS STARTED", game.convertScore(theDigs), modeStatus);
-        game.showTotalsMode.addModeTotal("GRAVE ROBBING", "GRAVES EXHUMED", game.convertScore(theDigsC), modeStatus);
-        game.showTotalsMode.addModeTotal("GRAVE ROBBING", "TIME BONUS", game.convertScore(ratBonus), modeStatus);
+        game.showTotalsMode.addModeTotal("GRAVE ROBBING", "DIGS STARTED", game.convertScore(digsStartedBonus), modeStatus);
+        game.showTotalsMode.addModeTotal("GRAVE ROBBING", "GRAVES EXHUMED", game.convertScore(exhumedBonus), modeStatus);
+        game.showTotalsMode.addModeTotal("GRAVE ROBBING", "TIME BONUS", game.convertScore(timeBonus), modeStatus);
         game.showTotalsMode.addModeTotal("GRAVE ROBBING", "MODE TOTAL", game.convertScore(modeTotalScore), modeStatus);
 
     }
